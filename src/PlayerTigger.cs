@@ -75,8 +75,8 @@ public class PlayerTigger : MonoBehaviour
         // Clearing both flags first keeps Update from starting this count again next frame.
         iscashCount = false;
         playerCtr._playerCtr.isEndline = false;
-        // Counts up from 0 to TotalCash - 1 every 0.02 s; 100 cash takes 2 s.
-        for (int i = 0; i < TotalCash; i++)
+        // Counts up from 0 to TotalCash every 0.02 s; 100 cash takes 2 s.
+        for (int i = 0; i <= TotalCash; i++)
         {
             yield return new WaitForSeconds(.02f);
             playerCtr._playerCtr.cupCount = i;

@@ -364,13 +364,13 @@ lastOffset--;
     {
         PlayerTigger._PlayerTigger.cashAnim1.SetActive(true);
         PlayerTigger._PlayerTigger.cashAnim2.SetActive(true);
-        PlayerTigger._PlayerTigger.cashAnim2.SetActive(true);
+        PlayerTigger._PlayerTigger.cashAnim3.SetActive(true);
 
         yield return new WaitForSeconds(.9f);
 
         PlayerTigger._PlayerTigger.cashAnim1.SetActive(false);
         PlayerTigger._PlayerTigger.cashAnim2.SetActive(false);
-        PlayerTigger._PlayerTigger.cashAnim2.SetActive(false);
+        PlayerTigger._PlayerTigger.cashAnim3.SetActive(false);
 
     }
 
