@@ -13,7 +13,7 @@ public static class Level
         new GameObject("AdMgr").AddComponent<HuaWeiManager>();
         new GameObject("GameManager").AddComponent<gamemanager>();
         var sounds = new GameObject("SoundManager").AddComponent<SoundManager>();
-        sounds.sounds = new[] { "col", "hit", "lose", "con", "win" }.Select(n => new Sounds { name = n, clip = new AudioClip { name = n }, volume = 1, pitch = 1 }).ToArray();
+        sounds.sounds = new[] { "col", "hit", "lose", "con", "win" }.Select(n => new Sounds { name = n, clip = new AudioClip { name = n }, volume = .5f, pitch = 1 }).ToArray();
 
         GameObject player = Make("Player", 0, 0, 0, null, "Player");
         var line = player.AddComponent<playerCtr>();
