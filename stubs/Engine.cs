@@ -25,7 +25,6 @@ namespace UnityEngine
             touching.Clear();
             Time.now = 0;
             Input.Next(null);
-            pendingScene = -1;
             scenes = builders;
             Build(0);
         }
