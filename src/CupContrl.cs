@@ -107,9 +107,9 @@ public class CupContrl : MonoBehaviour
                         actualpos = Input.mousePosition;
                         float temp = actualpos.x - presspos.x;
                         float mousex = Mathf.Clamp(temp, -5, 5);
-                        // The step is the drag since last frame times frame time and speed; 20 px
-                        // at speed 0.01 and 1/60 s gives about 0.0033 units.
-                        float newx = (actualpos.x - presspos.x) * Time.deltaTime * speed;
+                        // The step is the drag since last frame, at most 5 px either way, times frame
+                        // time and speed; 5 px at speed 0.01 and 1/60 s gives about 0.0008 units.
+                        float newx = mousex * Time.deltaTime * speed;
 
                         Vector3 pos = transform.position;
                         pos.x += newx;

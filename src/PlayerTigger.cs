@@ -62,6 +62,8 @@ public class PlayerTigger : MonoBehaviour
 
     IEnumerator CupCountCashReduce()
     {
+        // Clearing the flag first keeps Update from starting this count again next frame.
+        playerCtr._playerCtr.isEndline = false;
         // Counts cupCount down to 1 in 0.05 s steps; 40 cash takes 2 s.
         for (int i = playerCtr._playerCtr.cupCount; i>0; i--)
         {

@@ -182,7 +182,7 @@ public class nailCtr : MonoBehaviour
             }
             print(transform.GetSiblingIndex());
             // Every cup behind this one in the line is set to fall off before this cup is
-            // destroyed.
+            // destroyed, and the cup before it becomes the tail.
             if (transform.GetSiblingIndex() < transform.parent.childCount)
             {
                 SoundManager.instance.Play("hit");
@@ -190,6 +190,8 @@ public class nailCtr : MonoBehaviour
                 {
                     transform.parent.GetChild(i).GetComponent<nailCtr>().nailgetdown = true;
                 }
+                if (mainNail == false)
+                    transform.parent.GetChild(transform.GetSiblingIndex() - 1).GetComponent<nailCtr>().isLast = true;
             }
 
             // Tells the obstacle to spray its five debris pieces on its next Update.

@@ -87,11 +87,11 @@ public class playerCtr : MonoBehaviour
 
                 actualpos = Input.mousePosition;
 
-                Mathf.Clamp(actualpos.x - presspos.x, -5, 5);
+                float mousex = Mathf.Clamp(actualpos.x - presspos.x, -5, 5);
 
                 // Drag is measured from the last frame's pointer position, so movement follows the
-                // per-frame delta; x stays within ±0.15.
-                float xmove = (actualpos.x - presspos.x) * Time.deltaTime * speed;
+                // per-frame delta, at most 5 either way; x stays within ±0.15.
+                float xmove = mousex * Time.deltaTime * speed;
                 Vector3 newpos = transform.position;
                 newpos.x += xmove;
                 newpos.x = Mathf.Clamp(newpos.x, -.15f, .15f);

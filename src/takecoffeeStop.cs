@@ -38,9 +38,10 @@ public class takecoffeeStop : MonoBehaviour
                 Clonecup.gameObject.transform.parent = ClonePos.gameObject.transform;
                 Clonecup.GetComponent<ChildMove>().enabled = false;
                 
-                // The cup is hidden, not unparented, so childCount below still includes it and the
-                // new tail is picked by lastOffset: with 5 children, child 3.
+                // The cup is hidden and leaves the line, so childCount below no longer includes it
+                // and the new tail is picked by lastOffset: with 5 children left, child 4.
                 other.gameObject.SetActive(false);
+                other.transform.parent = null;
 
                  int count=  playerCtr._playerCtr.Player.transform.childCount;
                 count--;
@@ -53,7 +54,7 @@ public class takecoffeeStop : MonoBehaviour
 
             }
 
-              playerCtr._playerCtr.Player.transform.GetChild(playerCtr._playerCtr.Player.transform.childCount -1+lastOffset).GetComponent<nailCtr>().isLast=true;
+              playerCtr._playerCtr.Player.transform.GetChild(playerCtr._playerCtr.Player.transform.childCount +lastOffset).GetComponent<nailCtr>().isLast=true;
             
 
 

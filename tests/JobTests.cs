@@ -33,10 +33,10 @@ public class JobTests : LevelTest
         Vector3 offset = camera.position - player.position;
         Ui.startgame();
         Engine.Frame(Step, new Vector3(100, 0, 0));
-        Engine.Frame(Step, new Vector3(106, 0, 0));
+        Engine.Frame(Step, new Vector3(104, 0, 0));
         Assert.Equal(2 * Step * Line.speedForward, player.position.z, 4);
-        Assert.Equal(6 * Step * Line.speed, player.position.x, 4);
-        Engine.Frame(Step, new Vector3(300, 0, 0));
+        Assert.Equal(4 * Step * Line.speed, player.position.x, 4);
+        for (int x = 109; x < 200; x += 5) Engine.Frame(Step, new Vector3(x, 0, 0));
         Assert.Equal(.15f, player.position.x, 4);
         Assert.Equal("1 $", Line.CupCountTxt.text);
 
@@ -120,12 +120,13 @@ public class JobTests : LevelTest
     public void ObstacleTakesTheCupAndDropsThoseAfterItButOnlyTheLeadLoses()
     {
         Ui.startgame();
-        Collect(2);
-        GameObject obstacle = Tagged("obstacle"), hit = Child(1), after = Child(2);
+        Collect(3);
+        GameObject obstacle = Tagged("obstacle"), ahead = Child(1), hit = Child(2), after = Child(3);
         Touch(obstacle, hit);
         Leave(obstacle);
         Assert.True(hit == null);
         Assert.True(after.GetComponent<nailCtr>().nailgetdown);
+        Assert.True(ahead.GetComponent<nailCtr>().isLast);
         Assert.Contains("AudioSource plays hit", Log);
         Assert.True(Line.gamerun);
         Rigidbody[] debris = Object.FindObjectsOfType<Rigidbody>().Where(r => r.gameObject.name == "debris").ToArray();
@@ -207,8 +208,9 @@ public class JobTests : LevelTest
     [Fact]
     public void StopArmTakesOnlyTheTailCupHaltsTheLineAndMarksTheNewTail()
     {
-        Collect(2);
-        GameObject arm = Find("arm"), middle = Child(1), tail = Child(2);
+        Collect(3);
+        GameObject arm = Find("arm"), ahead = Child(1), middle = Child(2), tail = Child(3);
+        GameObject second = Object.Instantiate(arm);
         Touch(arm, middle);
         Assert.True(middle.activeSelf);
         Touch(arm, tail);
@@ -218,6 +220,9 @@ public class JobTests : LevelTest
         Run(.5f);
         Assert.Equal(.1f, Line.speed);
         Assert.Equal(.7f, Line.speedForward);
+        Touch(second, middle);
+        Assert.False(middle.activeSelf);
+        Assert.True(ahead.GetComponent<nailCtr>().isLast);
     }
 
     [Fact]
@@ -246,6 +251,8 @@ public class JobTests : LevelTest
         Assert.Equal(Line.PlayerPositionSet.transform.position.x, Line.transform.position.x);
         Run(.3f);
         Assert.Equal(1, Line.cupCount);
+        Touch(Tagged("sleve"), Child(0));
+        for (int i = 0; i < 12; i++, Engine.Frame(Step)) Assert.Equal(2, Line.cupCount);
     }
 
     [Fact]
@@ -388,9 +395,9 @@ public class JobTests : LevelTest
         cup.speedForward = 1;
         cup.gamerun = true;
         Engine.Frame(Step, new Vector3(100, 0, 0));
-        Engine.Frame(Step, new Vector3(106, 0, 0));
+        Engine.Frame(Step, new Vector3(104, 0, 0));
         Assert.Equal(2 * Step, other.transform.position.z, 4);
-        Assert.Equal(6 * Step * .5f, other.transform.position.x, 4);
+        Assert.Equal(4 * Step * .5f, other.transform.position.x, 4);
 
         other.transform.position = new Vector3(.1f, 0, 12);
         Run(3);
