@@ -13,6 +13,6 @@ public class ChildMove : MonoBehaviour
     void Update()
     {
         // Slides only along x toward the hand's x, at most speed units per second.
-        transform.position = Vector3.MoveTowards(transform.position, new Vector3(Player.transform.position.x, transform.position.y, transform.position.z), speed * Time.deltaTime); ;
+        transform.position = Vector3.MoveTowards(transform.position, new Vector3(Player.transform.position.x, transform.position.y, transform.position.z), speed * Time.deltaTime);
     }
 }

@@ -70,8 +70,6 @@ public class CupContrl : MonoBehaviour
 
         }
 
-        bool mouseup = Input.GetMouseButtonUp(0);
-
         if (winlevel)
         {
             // Past z 12 the player eases toward this fixed point, covering a share of the
@@ -105,8 +103,7 @@ public class CupContrl : MonoBehaviour
                     if (Input.GetMouseButton(0))
                     {
                         actualpos = Input.mousePosition;
-                        float temp = actualpos.x - presspos.x;
-                        float mousex = Mathf.Clamp(temp, -5, 5);
+                        float mousex = Mathf.Clamp(actualpos.x - presspos.x, -5, 5);
                         // The step is the drag since last frame, at most 5 px either way, times frame
                         // time and speed; 5 px at speed 0.01 and 1/60 s gives about 0.0008 units.
                         float newx = mousex * Time.deltaTime * speed;

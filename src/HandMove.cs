@@ -10,6 +10,6 @@ public class HandMove : MonoBehaviour
     void Update()
     {
         // Follows the player's x plus 0.01 and its z, keeping its own height.
-        transform.position = Vector3.MoveTowards(transform.position, new Vector3((Player.transform.position.x + .01f),transform.position.y,Player.transform.position.z), speed * Time.deltaTime); ;
+        transform.position = Vector3.MoveTowards(transform.position, new Vector3(Player.transform.position.x + .01f,transform.position.y,Player.transform.position.z), speed * Time.deltaTime);
     }
 }

@@ -28,7 +28,7 @@ public class HuaWeiManager : MonoSingleton<HuaWeiManager>
         {
             // Stored before the ad call, so an onReward message arriving while the ad runs finds
             // it.
-            this.rewardcallback = ac;
+            rewardcallback = ac;
             jc.CallStatic("showRewardAd");
         }
     }

@@ -131,7 +131,6 @@ public class PlayerTigger : MonoBehaviour
             // The saved total grows too, so cash persists between sessions while TotalCash covers
             // only this run.
             PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("TotalCash") + other.gameObject.GetComponent<CountCash>().Cash);
-            int sf = PlayerPrefs.GetInt("TotalCash");
             CountCashTxt.text = PlayerPrefs.GetInt("TotalCash").ToString();
             Debug.Log("Cash " + TotalCash);
             cashAnim1.SetActive(true);

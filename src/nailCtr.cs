@@ -205,7 +205,7 @@ public class nailCtr : MonoBehaviour
         if (collision.gameObject.tag == "stick")
         {
             collision.gameObject.GetComponent<stickCtr>().stickmove = true;
-            collision.transform.parent = this.transform;
+            collision.transform.parent = transform;
             // A stick becomes a child of the cup at a random local spot so it rides along with it.
             collision.transform.localPosition = new Vector3(Random.Range(-0.0065f, 0.009f), 0.0145f, Random.Range(0.014f, 0.07f));
         }
@@ -316,7 +316,7 @@ public class nailCtr : MonoBehaviour
         }
         // Only the tail cup, never the lead cup, is sold; each sale adds 10 to the saved
         // TotalCash.
-        if (other.gameObject.tag == "sell" && gameObject.GetComponent<nailCtr>().isLast && !mainNail)
+        if (other.gameObject.tag == "sell" && isLast && !mainNail)
         {
             GetComponent<BoxCollider>().enabled = false;
             // Unparented before childCount is read below, so count already excludes the sold cup.

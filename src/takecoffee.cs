@@ -25,10 +25,10 @@ public class takecoffee : MonoBehaviour
             {
                 istake = true;
 
-                Clonecup = Instantiate(other.gameObject, new Vector3(ClonePos.transform.position.x, ClonePos.transform.position.y, ClonePos.transform.position.z), Quaternion.identity);
+                Clonecup = Instantiate(other.gameObject, ClonePos.transform.position, Quaternion.identity);
                 Clonecup.GetComponent<Rigidbody>().detectCollisions = false;
 
-                Clonecup.gameObject.transform.parent = ClonePos.gameObject.transform;
+                Clonecup.transform.parent = ClonePos.transform;
                 Clonecup.GetComponent<ChildMove>().enabled = false;
 
                 other.gameObject.SetActive(false);

@@ -32,10 +32,10 @@ public class takecoffeeStop : MonoBehaviour
 
                 StartCoroutine(PlayerWait());
 
-                Clonecup = Instantiate(other.gameObject, new Vector3(ClonePos.transform.position.x, ClonePos.transform.position.y, ClonePos.transform.position.z), Quaternion.identity);
+                Clonecup = Instantiate(other.gameObject, ClonePos.transform.position, Quaternion.identity);
                 Clonecup.GetComponent<Rigidbody>().detectCollisions = false;
 
-                Clonecup.gameObject.transform.parent = ClonePos.gameObject.transform;
+                Clonecup.transform.parent = ClonePos.transform;
                 Clonecup.GetComponent<ChildMove>().enabled = false;
                 
                 // The cup is hidden and leaves the line, so childCount below no longer includes it
