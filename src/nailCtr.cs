@@ -114,41 +114,41 @@ public class nailCtr : MonoBehaviour
             {
                 playerCtr._playerCtr.Player.transform.GetChild(i).GetComponent<nailCtr>().isLast=false;
                 if(i==1)
-                playerCtr._playerCtr.Player.transform.GetChild(1).GetComponent<ChildMove>().speed=0.1f;
+                playerCtr._playerCtr.Player.transform.GetChild(i).GetComponent<ChildMove>().speed=0.1f;
                 if(i==2)
-                playerCtr._playerCtr.Player.transform.GetChild(2).GetComponent<ChildMove>().speed=0.2f;
+                playerCtr._playerCtr.Player.transform.GetChild(i).GetComponent<ChildMove>().speed=0.2f;
                 if(i==3)
-                playerCtr._playerCtr.Player.transform.GetChild(3).GetComponent<ChildMove>().speed=0.3f;
+                playerCtr._playerCtr.Player.transform.GetChild(i).GetComponent<ChildMove>().speed=0.3f;
                 if(i==4)
-                playerCtr._playerCtr.Player.transform.GetChild(4).GetComponent<ChildMove>().speed=0.4f;
+                playerCtr._playerCtr.Player.transform.GetChild(i).GetComponent<ChildMove>().speed=0.4f;
                 if(i==5)
-                playerCtr._playerCtr.Player.transform.GetChild(5).GetComponent<ChildMove>().speed=0.5f;
+                playerCtr._playerCtr.Player.transform.GetChild(i).GetComponent<ChildMove>().speed=0.5f;
                 if(i==6)
-                playerCtr._playerCtr.Player.transform.GetChild(6).GetComponent<ChildMove>().speed=0.6f;
+                playerCtr._playerCtr.Player.transform.GetChild(i).GetComponent<ChildMove>().speed=0.6f;
                 if(i==7)
-                playerCtr._playerCtr.Player.transform.GetChild(7).GetComponent<ChildMove>().speed=0.7f;
+                playerCtr._playerCtr.Player.transform.GetChild(i).GetComponent<ChildMove>().speed=0.7f;
                 if(i==8)
-                playerCtr._playerCtr.Player.transform.GetChild(8).GetComponent<ChildMove>().speed=0.8f;
+                playerCtr._playerCtr.Player.transform.GetChild(i).GetComponent<ChildMove>().speed=0.8f;
                 if(i==9)
-                playerCtr._playerCtr.Player.transform.GetChild(9).GetComponent<ChildMove>().speed=0.9f;
+                playerCtr._playerCtr.Player.transform.GetChild(i).GetComponent<ChildMove>().speed=0.9f;
                 if(i==10)
-                playerCtr._playerCtr.Player.transform.GetChild(10).GetComponent<ChildMove>().speed=1f;
+                playerCtr._playerCtr.Player.transform.GetChild(i).GetComponent<ChildMove>().speed=1f;
                 if(i==11)
-                playerCtr._playerCtr.Player.transform.GetChild(11).GetComponent<ChildMove>().speed=1.1f;
+                playerCtr._playerCtr.Player.transform.GetChild(i).GetComponent<ChildMove>().speed=1.1f;
                 if(i==12)
-                playerCtr._playerCtr.Player.transform.GetChild(12).GetComponent<ChildMove>().speed=1.2f;
+                playerCtr._playerCtr.Player.transform.GetChild(i).GetComponent<ChildMove>().speed=1.2f;
                 if(i==13)
-                playerCtr._playerCtr.Player.transform.GetChild(13).GetComponent<ChildMove>().speed=1.3f;
+                playerCtr._playerCtr.Player.transform.GetChild(i).GetComponent<ChildMove>().speed=1.3f;
                 if(i==14)
-                playerCtr._playerCtr.Player.transform.GetChild(14).GetComponent<ChildMove>().speed=1.4f;
+                playerCtr._playerCtr.Player.transform.GetChild(i).GetComponent<ChildMove>().speed=1.4f;
                 if(i==15)
-                playerCtr._playerCtr.Player.transform.GetChild(15).GetComponent<ChildMove>().speed=1.5f;
+                playerCtr._playerCtr.Player.transform.GetChild(i).GetComponent<ChildMove>().speed=1.5f;
                 if(i==16)
-                playerCtr._playerCtr.Player.transform.GetChild(16).GetComponent<ChildMove>().speed=1.6f;
+                playerCtr._playerCtr.Player.transform.GetChild(i).GetComponent<ChildMove>().speed=1.6f;
                 if(i==17)
-                playerCtr._playerCtr.Player.transform.GetChild(17).GetComponent<ChildMove>().speed=1.7f;
+                playerCtr._playerCtr.Player.transform.GetChild(i).GetComponent<ChildMove>().speed=1.7f;
                 if(i==18)
-                playerCtr._playerCtr.Player.transform.GetChild(18).GetComponent<ChildMove>().speed=1.8f;
+                playerCtr._playerCtr.Player.transform.GetChild(i).GetComponent<ChildMove>().speed=1.8f;
 
             }
              
