@@ -5,7 +5,7 @@ public class camFollow : MonoBehaviour
     playerCtr playerCont;
 
     // Private variables
-    GameObject playercContainer;
+    GameObject playerContainer;
     Vector3 offset;
 
     // Public variables
@@ -18,11 +18,11 @@ public class camFollow : MonoBehaviour
         playerCont = FindObjectOfType<playerCtr>();
         if (playerCont != null)
         {
-            playercContainer = playerCont.gameObject;
+            playerContainer = playerCont.gameObject;
 
             // The offset is measured once, so the camera keeps its scene-set distance from the
             // player.
-            offset = transform.position - playercContainer.transform.position;
+            offset = transform.position - playerContainer.transform.position;
         }
 
     }
@@ -31,9 +31,9 @@ public class camFollow : MonoBehaviour
     void Update()
     {
   
-        if (playercContainer != null && playerCont.winlevel == false)
+        if (playerContainer != null && playerCont.winlevel == false)
         {
-            transform.position = Vector3.Lerp(transform.position, playercContainer.transform.position + offset, speed * Time.deltaTime);
+            transform.position = Vector3.Lerp(transform.position, playerContainer.transform.position + offset, speed * Time.deltaTime);
         }
         // After the win, the camera eases toward winfollow instead of the player.
         if(playerCont.winlevel == true)
