@@ -3,7 +3,7 @@ using TMPro;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test for each job of shared/JOBS.md, with the rules that the job rests on.</summary>
+/// <summary>One test for each thing the game does, with the rules that it rests on.</summary>
 public class JobTests : LevelTest
 {
     [Fact]
